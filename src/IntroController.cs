@@ -1,9 +1,9 @@
 /*
  * Plays the opening. Frame 1 fades in over 3 s, and a white flash rises from 9 s. At 10 s a
  * detonation sound plays and the flash fades out. The voice track starts at 12 s, and subtitles
- * change at fixed times measured from level load. After the subtitles, the three mission images
- * fade in one per second. Input reaches Click only after the subtitles finish, and
- * _briefingFinished marks when all mission images are shown.
+ * change at fixed times measured from the start of the voice track. After the subtitles, the
+ * three mission images fade in one per second. Input reaches Click only after the subtitles
+ * finish, and _briefingFinished marks when all mission images are shown.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -28,8 +28,8 @@ public partial class IntroController : MonoBehaviour
 
         frame1.DOColor(new Color(1, 1, 1, 1), 3);
 
-        // WaitForTimer waits until an absolute time since level load, not for a duration, so 9
-        // here means 9 s after the scene started.
+        // WaitForTimer waits until an absolute time since level load, or since the voice track
+        // once it plays, not for a duration, so 9 here means 9 s after the scene started.
         yield return WaitForTimer(9);
 
         flash.color = new Color(1, 1, 1, 0);
@@ -44,6 +44,7 @@ public partial class IntroController : MonoBehaviour
         yield return WaitForTimer(12);
 
         speechAudioSource.Play();
+        _voiceStart = Time.timeSinceLevelLoad;
 
         StartCoroutine(Subtitles());
     }
@@ -105,6 +106,7 @@ public partial class IntroController : MonoBehaviour
     }
 
     bool _introFinished, _briefingFinished;
+    float _voiceStart;
 
     IEnumerator Briefing()
     {
@@ -131,7 +133,7 @@ public partial class IntroController : MonoBehaviour
     {
 
         // Returns at once if that time has already passed, so a late call adds no delay.
-        while (Time.timeSinceLevelLoad < timer)
+        while (Time.timeSinceLevelLoad - _voiceStart < timer)
             yield return null;
 
     }

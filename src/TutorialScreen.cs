@@ -16,6 +16,7 @@ public class TutorialScreen : MonoBehaviour
 
     IEnumerator Start()
     {
+        DialogManager.Instance.emptyClick += PlayerInteracted;
         // Randomly choose a dialog pair to start with.
         int dialog = Random.Range(0, DialogManager.Instance.repository.Dialogs.Count) * 2;
         // Initialize dialog index and tutorial-specific flag.

@@ -15,6 +15,7 @@ public class TutorialScreen2 : MonoBehaviour
 
     IEnumerator Start()
     {
+        DialogManager.Instance.emptyClick += PlayerInteracted;
         DialogManager.Instance.tutorialLevel = 3;
 
         DialogManager.Instance.CurrentMood = DialogManager.Mood.Happy;
