@@ -87,14 +87,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float x, y, width, height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -242,11 +236,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value)
         {
             _parameters[name] = value;
-        }
-
-        public bool GetBool(string name)
-        {
-            return _parameters.GetValueOrDefault(name);
         }
     }
 

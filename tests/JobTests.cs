@@ -1,5 +1,3 @@
-using System.Linq;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -282,11 +280,16 @@ public class JobTests : Play
     public void AutoFade_LoadsByNameOrIndexOnce_IgnoringCallsDuringTheFade()
     {
         Load("Victory");
-        AutoFade.LoadLevel("Defeat", 1f, 1f, Color.black);
-        AutoFade.LoadLevel(2, 1f, 1f, Color.black);
-        var screen = Run("wait 2");
-        Assert.Equal(1, screen.Split("==").Length / 2);
-        Assert.Contains("== Defeat ==", screen);
+        var screen = string.Empty;
+        for (var frame = 0; frame < 100; frame++)
+        {
+            if (frame % 2 == 0)
+                AutoFade.LoadLevel("Defeat", 1f, 1f, Color.black);
+            else
+                AutoFade.LoadLevel(2, 1f, 1f, Color.black);
+            screen += Run("wait 0.02");
+        }
+        Assert.Equal("== Defeat ==", screen.Trim());
         Assert.Null(GameObject.Find("AutoFade"));
 
         AutoFade.LoadLevel(2, 1f, 1f, Color.black);
