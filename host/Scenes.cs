@@ -45,6 +45,9 @@ public partial class Host
         return gameObject.AddComponent<T>();
     }
 
+    /// <summary>
+    /// Made before the first scene loads, so it stays out of every scene, as a prefab does.
+    /// </summary>
     static GameObject AnswerPrefab()
     {
         var answer = new GameObject("Answer");

@@ -78,6 +78,10 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public bool activeSelf { get; private set; } = true;
         internal readonly List<Component> components = new List<Component>();
+        /// <summary>
+        /// An object made before the first scene load is an asset, such as a prefab: it never
+        /// joins a scene, and only its copies wake.
+        /// </summary>
         internal readonly bool inScene = Engine.loaded;
         internal bool dontDestroy;
 
