@@ -52,8 +52,7 @@ public partial class Host
     {
         var answer = new GameObject("Answer");
         answer.AddComponent<Button>();
-        new GameObject("Label").transform.SetParent(answer.transform);
-        answer.transform.GetChild(0).gameObject.AddComponent<Text>();
+        Add<Text>("Label", answer.transform);
         return answer;
     }
 
