@@ -64,8 +64,7 @@ public class CharMove : MonoBehaviour
         var playerPos = target.transform.FindChild("PlayerPosition");
         if (playerPos == null)
             playerPos = target.transform;
-        else
-            _targetMirror = playerPos.position.x > target.transform.position.x;
+        _targetMirror = playerPos.position.x > target.transform.position.x;
 
         _targetX = playerPos.position.x;
 
