@@ -226,16 +226,12 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        readonly Dictionary<string, bool> _parameters = new Dictionary<string, bool>();
-
         public void SetTrigger(string name)
         {
-            _parameters[name] = true;
         }
 
         public void SetBool(string name, bool value)
         {
-            _parameters[name] = value;
         }
     }
 
