@@ -23,14 +23,13 @@ public class Posol : Dialog {
 			} else if (value < _trust) {
 				GetComponent<Animator>().SetTrigger("Angry");
 			}
-			float newValue = Mathf.Clamp(value, 0, 200f);
-			_trust = newValue;
+			_trust = Mathf.Clamp(value, 0, 200f);
 		}
 	}
 
 
 	IEnumerator Dialog() {
-		Agent agent = FindObjectOfType(typeof(Agent)) as Agent;
+		Agent agent = FindObjectOfType<Agent>();
 		if (!agent.TrustEnoughForPosolAccess()) {
 			yield return StartCoroutine(agent.PosolForbidden());
 			yield return Speech("*I'd better make friends\nwith the guard first*");

@@ -53,11 +53,6 @@ namespace UnityEngine
             return FindObjectsOfType<T>().FirstOrDefault();
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            return Engine.Components().FirstOrDefault(type.IsInstanceOfType);
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.Components().OfType<T>().ToArray();
