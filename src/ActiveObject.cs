@@ -21,9 +21,8 @@ public class ActiveObject : MonoBehaviour
 
     public void OnMouseEnter()
     {
-        var neScale = _scale * 1.05f;
         if(!_char.blockMovements)
-            transform.DOScale(neScale, 0.1f);
+            transform.DOScale(_scale * 1.05f, 0.1f);
     }
 
     public void OnMouseExit()
