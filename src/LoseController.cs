@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections;
 using DG.Tweening;
 
-#pragma warning disable CS0168, CS0219, CS0414, CS0649, CS0692, CS1584, CS1591, CS1658, CS0618, CS0108, CS0414
-#pragma warning disable 429, 219, 67
-
-
-
 public class LoseController : MonoBehaviour {
 
     public static string LevelToLoad;
